@@ -36,7 +36,9 @@ public class ColorChanger : MonoBehaviour {
 	}
 	
 	void FixedUpdate () {
-		CastRayToNormal();
+		// Paints only once LoadTexture has set this side's tile art.
+		if (greenTexture != null || redTexture != null)
+			CastRayToNormal();
 	}
 
 	void CastRayToNormal(){

@@ -13,7 +13,7 @@ public class Remover : MonoBehaviour
 		if (col.gameObject.tag == "Player")
 		{
 			/* Looking for the camera to disable. We need to disable the script otherwise the camera will be never moved when dead. */
-			Behaviour camera_b = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<CameraFollow>();
+			Behaviour camera_b = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<FollowPlayer>();
 			camera_b.enabled = false;
 
 			/* If the health bar is active then hidden it. */
