@@ -2,7 +2,10 @@ using System;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -12,8 +15,9 @@ using Xunit;
 /// <summary>
 /// Each test starts on an empty engine, with its own data folder and no saved state.
 /// </summary>
-public class GameTest {
+public class GameTest : IDisposable {
 	protected readonly string dir = Directory.CreateTempSubdirectory("game-test").FullName;
+	HttpListener server;
 
 	public GameTest()
 	{
@@ -24,6 +28,61 @@ public class GameTest {
 			foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.NonPublic).Where(f => f.FieldType.IsValueType))
 				field.SetValue(null, Activator.CreateInstance(field.FieldType));
 		States.GameState = States.GameStates.Menu;
+	}
+
+	public void Dispose()
+	{
+		server?.Close();
+		Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
+		Environment.SetEnvironmentVariable("GAME_BUNDLE_VERSION", null);
+	}
+
+	protected static int FreePort()
+	{
+		var listener = new TcpListener(IPAddress.Loopback, 0);
+		listener.Start();
+		int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+		listener.Stop();
+		return port;
+	}
+
+	/// <summary>
+	/// Serves the files of a folder on 127.0.0.1 (404 for the rest).
+	/// </summary>
+	protected void Serve(string folder, int port)
+	{
+		server = new HttpListener();
+		server.Prefixes.Add("http://127.0.0.1:" + port + "/");
+		server.Start();
+		new Thread(() => {
+			try
+			{
+				while (true)
+				{
+					HttpListenerContext c = server.GetContext();
+					string file = Path.Combine(folder, c.Request.Url.AbsolutePath.TrimStart('/'));
+					if (File.Exists(file))
+						c.Response.OutputStream.Write(File.ReadAllBytes(file));
+					else
+						c.Response.StatusCode = 404;
+					c.Response.Close();
+				}
+			}
+			catch (Exception) { }
+		}) { IsBackground = true }.Start();
+	}
+
+	/// <summary>
+	/// The settings.json that ships with the game.
+	/// </summary>
+	protected static byte[] Settings()
+	{
+		return File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "settings.json"));
+	}
+
+	protected static void Scene(string name, Action build)
+	{
+		Engine.scenes.Add(new System.Collections.Generic.KeyValuePair<string, Action>(name, build));
 	}
 
 	protected static void Frames(int count)

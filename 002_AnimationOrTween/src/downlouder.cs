@@ -29,6 +29,7 @@ public class downlouder : MonoBehaviour
 		else{
 			Directory.CreateDirectory(Application.persistentDataPath + "/data/");
 			Debug.Log ("downloud json:");
+			downloud("settings.json");
 			}
 			// Stored so the next launch with the same bundle takes the fast path.
 			PlayerPrefs.SetInt("BundleVersion",OSHookBridge.getBundleVersion());
