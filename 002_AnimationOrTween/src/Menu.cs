@@ -59,6 +59,8 @@ public class Menu : MonoBehaviour {
 
 	public void OnClickPlay()
 	{	
+		// Play starts a round.
+		States.GameState = States.GameStates.Game;
 		LoadLevel(2);
 	}
 
@@ -131,6 +133,9 @@ public class Menu : MonoBehaviour {
 			States.RunLevelState();
 			bestScore.text = bestScore.text + States.BestScore;
 		}
+		else
+			// A level's HUD counts its tiles, which sets the score a side needs.
+			States.CaclulateCell();
 	}
 	
 
