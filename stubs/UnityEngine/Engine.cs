@@ -88,13 +88,7 @@ namespace UnityEngine {
 			foreach (var d in destroys.Where(d => d.Value <= now).ToList())
 			{
 				destroys.Remove(d);
-				foreach (MonoBehaviour b in d.Key.GetComponentsInChildren<MonoBehaviour>())
-					Disabled(b);
-				foreach (Transform t in d.Key.GetComponentsInChildren<Transform>())
-				{
-					t.gameObject.destroyed = true;
-					objects.Remove(t.gameObject);
-				}
+				Remove(d.Key.GetComponentsInChildren<Transform>().Select(t => t.gameObject).ToList());
 			}
 			Input.pressed.Clear();
 			if (pendingLevel >= 0)
@@ -112,14 +106,24 @@ namespace UnityEngine {
 
 		static void Unload()
 		{
-			foreach (MonoBehaviour b in Scripts())
-				Disabled(b);
-			foreach (GameObject g in objects)
-				g.destroyed = true;
-			objects.Clear();
+			Remove(objects.ToList());
 			routines.Clear();
 			repeats.Clear();
 			destroys.Clear();
+		}
+
+		/// <summary>
+		/// Tells the objects' running scripts OnDisable, then takes the objects out of the scene.
+		/// </summary>
+		static void Remove(List<GameObject> gone)
+		{
+			foreach (MonoBehaviour b in gone.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList())
+				Disabled(b);
+			foreach (GameObject g in gone)
+			{
+				g.destroyed = true;
+				objects.Remove(g);
+			}
 		}
 
 		static List<MonoBehaviour> Scripts()
