@@ -154,6 +154,10 @@ public class GameplayTests : GameTest {
 		Assert.Equal(7, Assert.Single(Clones(nut)).transform.position.x);
 		Seconds(40);
 		Assert.Equal(2, Clones(nut).Length);
+		nuts.spawnPoints = new[] { nuts.spawnPoints[0], Make("Untagged", 9, 0).transform };
+		for (int i = 0; i < 30; i++)
+			nuts.StartCoroutine("Spawn");
+		Assert.Contains(Clones(nut), n => n.transform.position.x == 9);
 	}
 
 	[Fact]

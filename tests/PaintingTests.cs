@@ -36,6 +36,7 @@ public class PaintingTests : GameTest {
 		green.renderer.material.mainTexture = Resources.Load<Texture2D>("GreenPanel");
 		States.CaclulateCell();
 		ColorChanger enemy = Painter("Enemy", 0);
+		enemy.enemyColor = "NoSuchKey";
 		Frames(3);
 		enemy.transform.position = new Vector3(5, 1, 0);
 		Frames(3);

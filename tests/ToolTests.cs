@@ -1,5 +1,4 @@
 using System.IO;
-using System.Text;
 using UnityEngine;
 using Xunit;
 
@@ -14,7 +13,7 @@ public class ToolTests : GameTest {
 	[Fact]
 	public void TextsAndColoursComeFromSettings()
 	{
-		JsonTools.json = Encoding.UTF8.GetString(Settings());
+		Package(("settings.json", Settings()));
 		UILabel title = With<UILabelTool>("Title", typeof(UILabel)).GetComponent<UILabel>();
 		SpriteRenderer sprite = With<ColorTool>("TutorialTextColor", typeof(SpriteRenderer)).GetComponent<SpriteRenderer>();
 		Camera missing = With<CameraTool>("NoSuchKey", typeof(Camera)).camera;
@@ -32,6 +31,7 @@ public class ToolTests : GameTest {
 
 		JsonTools.json = "{\"q\":\"%num% of %num%\"}";
 		Assert.Equal("7 of 7", JsonTools.getString("q", "7"));
+		Assert.Null(JsonTools.getString("NoSuchKey", "7"));
 		Assert.Equal("ffffff", JsonTools.getStringColor("NoSuchKey"));
 	}
 
@@ -43,6 +43,7 @@ public class ToolTests : GameTest {
 		Renderer material = With<TextureTool>("img", typeof(Renderer)).renderer;
 		SpriteRenderer sprite = With<Texture2DTool>("img", typeof(SpriteRenderer)).GetComponent<SpriteRenderer>();
 		SpriteRenderer kept = With<Texture2DTool>("none", typeof(SpriteRenderer)).GetComponent<SpriteRenderer>();
+		SpriteRenderer missing = With<Texture2DTool>("NoSuchKey", typeof(SpriteRenderer)).GetComponent<SpriteRenderer>();
 		UITexture ui = With<UITextureTool>("img", typeof(UITexture)).GetComponent<UITexture>();
 		UITexture uiKept = With<UITextureTool>("none", typeof(UITexture)).GetComponent<UITexture>();
 		Texture art = uiKept.mainTexture = new Texture2D(1, 1);
@@ -51,7 +52,7 @@ public class ToolTests : GameTest {
 		Frames(1);
 		Assert.Equal(100, material.material.mainTexture.width);
 		Assert.Equal(2, sprite.sprite.bounds.size.x);
-		Assert.True(sprite.enabled && kept.enabled);
+		Assert.True(sprite.enabled && kept.enabled && missing.enabled);
 		Assert.Null(kept.sprite);
 		Assert.Equal(50, ui.mainTexture.height);
 		Assert.Same(art, uiKept.mainTexture);
@@ -77,5 +78,12 @@ public class ToolTests : GameTest {
 		Frames(1);
 		Assert.IsType<System.IndexOutOfRangeException>(one.err);
 		Assert.Equal(Application.persistentDataPath + "\n" + one.err, Assert.Single(GUI.labels));
+
+		Engine.Reset();
+		Downlouder failed = new GameObject().AddComponent<Downlouder>();
+		failed.mas = new[] { new fileToDownloud("c.txt", "file://" + dir + "/none"), both.mas[1] };
+		Frames(2);
+		Assert.False(File.Exists(Application.persistentDataPath + "/data/c.txt"));
+		Assert.Contains("none", (string)failed.err);
 	}
 }

@@ -18,6 +18,12 @@ public class Downlouder : MonoBehaviour
 		// Resumes only once the request has completed.
 		yield return www;
 		
+		// A failed download is shown on screen and writes nothing.
+		if (www.error != null)
+		{
+			err = www.error;
+			yield break;
+		}
 		var bytes = www.bytes;
 		
 		System.IO.File.WriteAllBytes(Application.persistentDataPath + "/data/" + filename, bytes);

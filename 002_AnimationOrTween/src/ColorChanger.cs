@@ -106,7 +106,7 @@ public class ColorChanger : MonoBehaviour {
 		Texture2D t = null;
 
 		Debug.Log("LoadTexture www.error:" + www.error);
-		if (JsonTools.getString(url).Length > 2) {
+		if ((JsonTools.getString(url) ?? "").Length > 2) {
 						t = www.texture;
 						Debug.Log ("LoadTexture t: " + t);
 						if (t != null && t.height == 32 && t.width == 32) {

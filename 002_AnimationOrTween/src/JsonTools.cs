@@ -8,7 +8,9 @@ public class JsonTools{
 	public static string json;
 	
 	public static string getString(string key){
-		getJson ();
+		// Reads settings.json here when no loader has filled json yet.
+		IEnumerator load = getJson ();
+		while (json == null && load.MoveNext ()) {}
 		if (json != null) {
 			// MiniJSON returns a Dictionary, whose non-generic indexer yields null for a missing
 			// key.
@@ -22,15 +24,17 @@ public class JsonTools{
 	}
 
 	public static string getString(string key,string param){
-		getJson ();
+		// Reads settings.json here when no loader has filled json yet.
+		IEnumerator load = getJson ();
+		while (json == null && load.MoveNext ()) {}
 		if (json != null) {
 			var dict = Json.Deserialize(json) as IDictionary;
 			
 			string result = (string)dict [key];
 
 
-			// Every "%num%" placeholder is replaced by param. The key must map to a string.
-			return result.Replace("%num%",param);
+			// Every "%num%" placeholder is replaced by param; a missing key gives null.
+			return result == null ? null : result.Replace("%num%",param);
 		}
 		return null;
 	}
@@ -49,6 +53,8 @@ public class JsonTools{
 		// The jar:file URL with "!/assets/" reads settings.json from inside the Android package.
 		WWW reader = new WWW("jar:file://" + Application.dataPath + "!/assets/"+ "settings.json");
 		yield return reader;
+		// Run outside a coroutine, nothing waits on the yield above.
+		do{} while(!reader.isDone);
 		json = reader.text;
 	}
 }

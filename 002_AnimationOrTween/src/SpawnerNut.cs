@@ -13,7 +13,7 @@ public class SpawnerNut : MonoBehaviour
 
     void Spawn()
     {
-        int spawnPointIndex = Random.Range(0, 1);
+        int spawnPointIndex = Random.Range(0, spawnPoints.Length);
 
         Instantiate(nut, spawnPoints[spawnPointIndex].transform.position, Quaternion.identity);
     }

@@ -24,7 +24,7 @@ public class Texture2DTool : MonoBehaviour {
  
 		// Keys resolving to two characters or fewer are treated as no image; the existing sprite
 		// is kept.
-		if ( JsonTools.getString(url).Length > 2 && t != null )
+		if ( (JsonTools.getString(url) ?? "").Length > 2 && t != null )
 		{
 			// assign the new texture
 			SpriteRenderer sr = GetComponent<SpriteRenderer> ();

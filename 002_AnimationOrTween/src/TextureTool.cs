@@ -13,7 +13,7 @@ public class TextureTool : MonoBehaviour {
 		Texture t = null;
 		Debug.Log("TextureTool www.err:" + www.error);
 		// Short or empty paths leave the material's current texture unchanged.
-		if( JsonTools.getString(url).Length > 2) {
+		if( (JsonTools.getString(url) ?? "").Length > 2) {
 
 			// get the new texture
 			t = www.texture;

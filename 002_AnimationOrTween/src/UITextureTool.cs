@@ -21,11 +21,10 @@ public class UITextureTool : MonoBehaviour {
 		// get the new texture
 		Texture2D t = null;
 		t = www.texture;
-		// Reads the name before the null check below, so a null texture would throw here.
-		print ("UITextureTool texture:" + t.name);
+		print ("UITextureTool texture:" + t);
 		
 		// The texture is applied only with a usable path and a component present.
-		if ( JsonTools.getString(url).Length > 2 && t != null && txr != null )
+		if ( (JsonTools.getString(url) ?? "").Length > 2 && t != null && txr != null )
 		{
 			// assign the new texture
 			txr.mainTexture = t as Texture;

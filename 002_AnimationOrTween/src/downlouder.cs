@@ -73,6 +73,7 @@ public class downlouder : MonoBehaviour
         }
         catch (System.Exception) {
         }		
+        val3.Dispose();
     }
 
     void downloudImage(string key)
@@ -94,15 +95,14 @@ public class downlouder : MonoBehaviour
 		WebClient val3 = new WebClient ();
 		try{			
 			val3.DownloadFile(val2, val1);
-				
+			urlGlob =urlGlob+ "\nok "+val2;
 				}
 		catch(System.Exception e)
 		{	
-			// Errors are collected for display, and "ok" is appended below whether or not the
-			// download failed.
+			// Errors are collected for display; "ok" follows only a download that succeeded.
 			urlGlob =urlGlob+ "\n" + e.ToString();
 		}
-			urlGlob =urlGlob+ "\nok "+val2;
+		val3.Dispose();
 
     }
 	string urlGlob =string.Empty;
