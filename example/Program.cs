@@ -96,7 +96,7 @@ static class Program {
 		Application.persistentDataPath = Path.Combine(work, "persistent");
 		File.Delete(Application.dataPath);
 		using (ZipArchive package = ZipFile.Open(Application.dataPath, ZipArchiveMode.Create))
-			foreach (string file in Directory.GetFiles("002_AnimationOrTween/StreamingAssets"))
+			foreach (string file in Directory.GetFiles("StreamingAssets"))
 				package.CreateEntryFromFile(file, "assets/" + Path.GetFileName(file));
 
 		var scenes = new Dictionary<string, Action> {
