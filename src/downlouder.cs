@@ -55,63 +55,62 @@ public class downlouder : MonoBehaviour
 
         // Only the file name is kept, so files with the same name in different folders overwrite
         // each other.
-        string val1 = Application.persistentDataPath + "/data/" + Path.GetFileName(filename);
-        Debug.Log("file path:" + val1);
-        string val2 = null;	
+        string filePath = Application.persistentDataPath + "/data/" + Path.GetFileName(filename);
+        Debug.Log("file path:" + filePath);
+        string url = null;	
 		try
 		{
-            val2 = OSHookBridge.getUrl() + filename;
+            url = OSHookBridge.getUrl() + filename;
             Debug.Log("Appsgeyser SDK is ON");
         }
         catch
         {
         }
-        WebClient val3 = new WebClient();
+        WebClient client = new WebClient();
         try {
             // A failed download is ignored and may leave a partial or missing file.
-            val3.DownloadFile(val2, val1);
+            client.DownloadFile(url, filePath);
         }
         catch (System.Exception) {
         }		
-        val3.Dispose();
+        client.Dispose();
     }
 
     void downloudImage(string key)
     {
-		string str2 = JsonTools.getString(key);
-       string str = string.Empty;
-        string val1 = Application.persistentDataPath + "/data/" +Path.GetFileName( str2);
+		string fileName = JsonTools.getString(key);
+        string filePath = Application.persistentDataPath + "/data/" +Path.GetFileName( fileName);
 		Debug.Log ("url:");
-        string val2=null;
-		Debug.Log ("url:"+val2);
+        string url=null;
+		Debug.Log ("url:"+url);
 
         try{		
-		val2 = OSHookBridge.getUrl() + str2;
+		url = OSHookBridge.getUrl() + fileName;
             Debug.Log("Appsgeyser SDK is ON");
         }
         catch
         {
         }
-		WebClient val3 = new WebClient ();
+		WebClient client = new WebClient ();
 		try{			
-			val3.DownloadFile(val2, val1);
-			urlGlob =urlGlob+ "\nok "+val2;
+			client.DownloadFile(url, filePath);
+			urlGlob =urlGlob+ "\nok "+url;
 				}
 		catch(System.Exception e)
 		{	
 			// Errors are collected for display; "ok" follows only a download that succeeded.
 			urlGlob =urlGlob+ "\n" + e.ToString();
 		}
-		val3.Dispose();
+		client.Dispose();
 
     }
 	string urlGlob =string.Empty;
 	void OnGUI()
 	{
-		string str3 = "jar:file://" + Application.dataPath + "!/assets/";
+		string text = "jar:file://" + Application.dataPath + "!/assets/";
 		// Label width is estimated at ten pixels per character to centre it.
-		int num1 = str3.Length * 10;
-		GUI.Label(new UnityEngine.Rect(Screen.width / 2 - num1 / 2, Screen.height / 2, num1, 20), str3);
+		int width = text.Length * 10;
+		GUI.Label(new Rect(Screen.width / 2 - width / 2, Screen.height / 2, width, 20), text);
 	}
 
 	public bool IsConnectedToInternet()

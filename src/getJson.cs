@@ -18,9 +18,9 @@ public class getJson:MonoBehaviour
     void OnGUI()
     {
         
-        string str3 = "OPEN DATA...";
+        string text = "OPEN DATA...";
         // Rough ten pixels per character width, centred horizontally.
-        int num1 = str3.Length * 10;
-        GUI.Label(new UnityEngine.Rect(Screen.width / 2 - num1 / 2, Screen.height / 2, num1, 20), str3); 
+        int width = text.Length * 10;
+        GUI.Label(new Rect(Screen.width / 2 - width / 2, Screen.height / 2, width, 20), text); 
     }
 }
