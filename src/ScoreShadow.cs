@@ -6,12 +6,8 @@ public class ScoreShadow : MonoBehaviour
 
 	void Awake()
 	{
-		Vector3 _pos = transform.position;
-
 		// Sits 0.005 units below the copied text and 1 unit nearer on z.
-		_pos = new Vector3(guiCopy.transform.position.x, guiCopy.transform.position.y - 0.005f, guiCopy.transform.position.z - 1f);
-
-		transform.position = _pos;
+		transform.position = new Vector3(guiCopy.transform.position.x, guiCopy.transform.position.y - 0.005f, guiCopy.transform.position.z - 1f);
 	}
 
 	void Update()

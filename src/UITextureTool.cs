@@ -27,7 +27,7 @@ public class UITextureTool : MonoBehaviour {
 		if ( (JsonTools.getString(url) ?? "").Length > 2 && t != null && txr != null )
 		{
 			// assign the new texture
-			txr.mainTexture = t as Texture;
+			txr.mainTexture = t;
 		}
 		 
 	}

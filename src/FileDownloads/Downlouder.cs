@@ -9,11 +9,10 @@ public class Downlouder : MonoBehaviour
 	public string path = string.Empty;
 	public object err;
 	
-	public IEnumerator SaveDownloaded(object url, object filename)
+	public IEnumerator SaveDownloaded(string url, string filename)
 	{
 		Debug.Log("Attempting to download this file: " + filename);
-		string fileURL = (string)url;
-		var www = new WWW(fileURL);
+		var www = new WWW(url);
 			
 		// Resumes only once the request has completed.
 		yield return www;
