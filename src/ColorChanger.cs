@@ -93,12 +93,12 @@ public class ColorChanger : MonoBehaviour {
 	/// A user texture is used only if the key gives a string longer than 2 and the image is 32x32;
 	/// otherwise the built-in panel is used.
 	/// </summary>
-	IEnumerator LoadTexture (string url, ColorType type)
+	IEnumerator LoadTexture (string key, ColorType type)
 	{
-		print ("LoadTexture path:jar:file://" +Application.dataPath+"!/assets/" + JsonTools.getString(url));
+		print ("LoadTexture path:jar:file://" +Application.dataPath+"!/assets/" + JsonTools.getString(key));
 
 
-		WWW www = new WWW("jar:file://" +Application.dataPath+"!/assets/" + JsonTools.getString(url));
+		WWW www = new WWW("jar:file://" +Application.dataPath+"!/assets/" + JsonTools.getString(key));
 		yield return www;
 		
 		do{} while(!www.isDone);
@@ -106,7 +106,7 @@ public class ColorChanger : MonoBehaviour {
 		Texture2D t = null;
 
 		Debug.Log("LoadTexture www.error:" + www.error);
-		if ((JsonTools.getString(url) ?? "").Length > 2) {
+		if ((JsonTools.getString(key) ?? "").Length > 2) {
 						t = www.texture;
 						Debug.Log ("LoadTexture t: " + t);
 						if (t != null && t.height == 32 && t.width == 32) {
